@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Four slots kept as parallel fields; itemN, itemNtext and itemNAnimHolder belong together by
+/// number.
+/// </summary>
+[System.Serializable]
+public class ItemsL10
+{
+    public Image item1;
+    public Image item2;
+    public Image item3;
+    public Image item4;
+    public Text item1text;
+    public Text item2text;
+    public Text item3text;
+    public Text item4text;
+    public GameObject item1AnimHolder;
+    public GameObject item2AnimHolder;
+    public GameObject item3AnimHolder;
+    public GameObject item4AnimHolder;
+}

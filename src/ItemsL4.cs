@@ -1,0 +1,24 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+/// <summary>
+/// The four Image, Text and anim holder fields are parallel; index N in each set belongs to the
+/// same item.
+/// </summary>
+[System.Serializable]
+public class ItemsL4{
+    public Image item1;
+    public Image item2;
+    public Image item3;
+    public Image item4;
+
+    public Text item1text;
+    public Text item2text;
+    public Text item3text;
+    public Text item4text;
+
+    public GameObject item1AnimHolder;
+    public GameObject item2AnimHolder;
+    public GameObject item3AnimHolder;
+    public GameObject item4AnimHolder;
+}

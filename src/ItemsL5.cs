@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[System.Serializable]
+public class ItemsL5 {
+  /// <summary>
+  /// Four slots; each Image, Text and anim holder with the same number belong to one slot.
+  /// </summary>
+  public Image item1;
+  public Image item2;
+  public Image item3;
+  public Image item4;
+
+  public Text item1text;
+  public Text item2text;
+  public Text item3text;
+  public Text item4text;
+
+  public GameObject item1AnimHolder;
+  public GameObject item2AnimHolder;
+  public GameObject item3AnimHolder;
+  public GameObject item4AnimHolder;
+}
