@@ -115,6 +115,16 @@ public static class Player
         {
             args[0] = parts[1];
         }
+        else if (args.Length == 1 && method.GetParameters()[0].ParameterType == typeof(GameObject))
+        {
+            // A button wired to an object of the scene, such as a panel to show.
+            args[0] = Resources.FindObjectsOfTypeAll<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == parts[1]);
+        }
+        if (args.Length == 1 && !method.GetParameters()[0].ParameterType.IsInstanceOfType(args[0]))
+        {
+            Console.WriteLine("no such argument for " + parts[0] + ": " + parts[1]);
+            return;
+        }
         object result = method.Invoke(script, args);
         if (result is System.Collections.IEnumerator routine)
         {

@@ -13,11 +13,13 @@ public static partial class Scenes
     public static void Register()
     {
         Engine.RegisterScene("Intro", BuildIntro);
+        Engine.RegisterScene("Menu", BuildMenu);
     }
 
     static void BuildIntro()
     {
         Add<DontDestroyOnLoad>("DontDestroyOnLoad");
+        BuildPersistent();
     }
 
     /// <summary>A new object with one component.</summary>

@@ -192,6 +192,15 @@ namespace UnityEngine
             }
         }
 
+        public void SendMessage(string methodName, object value)
+        {
+            foreach (Component c in components.ToArray())
+            {
+                System.Reflection.MethodInfo m = c.GetType().GetMethod(methodName, new[] { value.GetType() });
+                m?.Invoke(c, new[] { value });
+            }
+        }
+
         public static GameObject Find(string name)
         {
             return all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);

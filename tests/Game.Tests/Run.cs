@@ -27,6 +27,7 @@ public sealed class Run : IDisposable
         Engine.Reset();
         GeneralSettings.Load();
         Variables.Load();
+        LanguageManager.Load();
         Console.SetOut(output);
         Player.Boot();
     }

@@ -8,8 +8,9 @@ public class StartTests
     {
         using (Run run = new Run())
         {
-            Assert.Contains("Scene 'Menu' couldn't be loaded", run.Output);
-            Assert.Contains("scene: Intro", run.Type("show"));
+            Assert.Equal("Menu", Engine.CurrentScene);
+            Assert.NotNull(SoundManager.Instance);
+            Assert.NotNull(BannerAndInterstital.Instance);
         }
     }
 }
