@@ -165,6 +165,11 @@ public static class Player
         {
             Console.WriteLine("  " + PathOf(text.transform) + ": " + text.text);
         }
+        HiddenObject[] board = UnityEngine.Object.FindObjectsOfType<HiddenObject>();
+        if (board.Length > 0)
+        {
+            Console.WriteLine("board: " + string.Join(", ", board.Select(h => h.gameObject.name + " " + h.translatedWord)));
+        }
         Console.WriteLine("coins: " + GeneralSettings.coins);
     }
 

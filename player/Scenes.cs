@@ -14,6 +14,7 @@ public static partial class Scenes
     {
         Engine.RegisterScene("Intro", BuildIntro);
         Engine.RegisterScene("Menu", BuildMenu);
+        RegisterLevels();
     }
 
     static void BuildIntro()

@@ -1079,6 +1079,7 @@ public class GameControllerLevelFive : MonoBehaviour {
         }
         else if (GeneralSettings.currentLevel == 8)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 

@@ -1151,6 +1151,7 @@ public class GameControllerLevelFour : MonoBehaviour {
 
         if (GeneralSettings.currentLevel == 6)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 

@@ -269,7 +269,7 @@ public class GameControllerLevelThree : MonoBehaviour {
 				// The local array declared below shadows the hints field, so the field has to be
 				// reached through this.hints until the end of this block. Because this branch runs
 				// only while hintOn is true, the toggle always sets it to false.
-				hints.hintOn = !hints.hintOn;
+				this.hints.hintOn = !this.hints.hintOn;
 
 				GameObject[] hints = GameObject.FindGameObjectsWithTag ("Hint");
 				for (int i = 0; i < hints.Length; i++) {
@@ -785,6 +785,7 @@ public class GameControllerLevelThree : MonoBehaviour {
 			}
 			StartCoroutine (Playtimer ());
 		} else if (GeneralSettings.currentLevel == 4) {
+			games.game1.SetActive(true);
 			StartCoroutine (CountdownTimer ());
 		}
 		SoundManager.Instance.BackgroundMenuMusicStop ();

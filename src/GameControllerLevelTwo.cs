@@ -1124,21 +1124,15 @@ public class GameControllerLevelTwo : MonoBehaviour
         // The timer is started again because the earlier loop exits once startGame turns false.
         if (GeneralSettings.currentLevel == 1)
         {
-            int gameNinLevel = GeneralSettings.gameNumberInLevel[1];
-
-            switch (gameNinLevel)
+            if (!games.game1.activeSelf)
             {
-                case 1:
-                    if (!games.game1.activeSelf)
-                    {
-                        games.game1.SetActive(true);
-                    }
-                    break;
+                games.game1.SetActive(true);
             }
             StartCoroutine(Playtimer());
         }
         else if (GeneralSettings.currentLevel == 2)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
         SoundManager.Instance.BackgroundMenuMusicStop();
@@ -1155,16 +1149,9 @@ public class GameControllerLevelTwo : MonoBehaviour
         Variables.pauseOn = false;
         if (GeneralSettings.currentLevel == 1)
         {
-            int gameNinLevel = GeneralSettings.gameNumberInLevel[1];
-
-            switch (gameNinLevel)
+            if (!games.game1.activeSelf)
             {
-                case 1:
-                    if (!games.game1.activeSelf)
-                    {
-                        games.game1.SetActive(true);
-                    }
-                    break;
+                games.game1.SetActive(true);
             }
             StartCoroutine(Playtimer());
         }

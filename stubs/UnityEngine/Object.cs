@@ -7,8 +7,14 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        private string objectName;
         internal bool destroyed;
+
+        public virtual string name
+        {
+            get { return objectName; }
+            set { objectName = value; }
+        }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -141,7 +147,6 @@ namespace UnityEngine
         {
             Component c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
             Engine.Added(c);
             return c;
@@ -234,6 +239,12 @@ namespace UnityEngine
     public class Component : Object
     {
         public GameObject gameObject { get; internal set; }
+
+        public override string name
+        {
+            get { return gameObject.name; }
+            set { gameObject.name = value; }
+        }
         public Transform transform { get { return gameObject.transform; } }
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 

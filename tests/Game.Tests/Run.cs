@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -43,6 +45,44 @@ public sealed class Run : IDisposable
             Player.Run(command);
         }
         return output.ToString().Substring(from);
+    }
+
+    /// <summary>A field of the level's controller.</summary>
+    public object Field(string name)
+    {
+        MonoBehaviour controller = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().First(c => c.GetType().Name.StartsWith("GameControllerLevel"));
+        return controller.GetType().GetField(name).GetValue(controller);
+    }
+
+    /// <summary>The texts of the four item slots of the level being played.</summary>
+    public string[] Slots()
+    {
+        return Enumerable.Range(1, 4).Select(i => GameObject.Find("item" + i + "text")?.GetComponent<Text>().text ?? string.Empty).ToArray();
+    }
+
+    /// <summary>Taps the hidden object that the first filled slot lists; false when none is listed.</summary>
+    public bool TapListedObject()
+    {
+        string listed = Slots().FirstOrDefault(s => s.Length > 0);
+        if (listed == null)
+        {
+            return false;
+        }
+        Type("tap " + UnityEngine.Object.FindObjectsOfType<HiddenObject>().First(h => h.translatedWord == listed).name);
+        return true;
+    }
+
+    /// <summary>Finds listed objects until the game ends and its score shows.</summary>
+    public string PlayToTheEnd()
+    {
+        for (int i = 0; i < 60 && GameObject.Find("highScoreMenu") == null; i++)
+        {
+            if (!TapListedObject())
+            {
+                Type("wait 0.5");
+            }
+        }
+        return Type("wait 2", "show");
     }
 
     public void Dispose()
