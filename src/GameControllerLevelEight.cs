@@ -950,6 +950,7 @@ public class GameControllerLevelEight : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 5)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 

@@ -945,6 +945,7 @@ public class GameControllerLevelNine : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 7)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 

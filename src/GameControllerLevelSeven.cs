@@ -991,6 +991,7 @@ public class GameControllerLevelSeven : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 3)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 

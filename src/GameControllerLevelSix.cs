@@ -993,6 +993,7 @@ public class GameControllerLevelSix : MonoBehaviour
         }
         else if(GeneralSettings.world2CurrentLevel == 1)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
         

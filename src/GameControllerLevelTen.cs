@@ -1135,8 +1135,7 @@ public class GameControllerLevelTen : MonoBehaviour
     {
         BannerAndInterstital.Instance.WatcUnityAdsVideoForCoins();
 
-        // Play resumes right away and a new clock coroutine starts. In this path game1 is
-        // reactivated only for level 8.
+        // Play resumes right away and a new clock coroutine starts.
         Variables.startGame = true;
         Variables.pauseOn = false;
 
@@ -1152,6 +1151,7 @@ public class GameControllerLevelTen : MonoBehaviour
         }
         else if (GeneralSettings.world2CurrentLevel == 9)
         {
+            games.game1.SetActive(true);
             StartCoroutine(CountdownTimer());
         }
 
@@ -1169,8 +1169,7 @@ public class GameControllerLevelTen : MonoBehaviour
 
     public void VideoForCoinsNo()
     {
-        // Same resume as VideoForCoinsYes but without the ad, and game1 is reactivated for both
-        // clock levels.
+        // Same resume as VideoForCoinsYes but without the ad.
         Variables.startGame = true;
         Variables.pauseOn = false;
 
