@@ -81,7 +81,8 @@ public static partial class Scenes
         scripts.GetType().GetField("highScoreScript").SetValue(scripts, highScore);
         scripts.GetType().GetField("penaltyPauseMenuScript").SetValue(scripts, penalty);
         controllerType.GetField("timeText").SetValue(controller, Add<Text>("timeText", gamePlay.transform));
-        controllerType.GetField("normalFonts").SetValue(controller, new[] { new Font("normal0"), new Font("normal1"), new Font("normal2") });
+        Font[] normalFonts = { new Font("normal0"), new Font("normal1"), new Font("normal2") };
+        controllerType.GetField("normalFonts").SetValue(controller, normalFonts);
         controllerType.GetField("thaiFonts").SetValue(controller, new[] { new Font("thai0"), new Font("thai1"), new Font("thai2") });
 
         // The board: the background takes every tap that no listed object takes.
@@ -119,6 +120,7 @@ public static partial class Scenes
 
         controllerType.GetField("menuManager").SetValue(controller, menuManager);
         Fill(menuManager, controllerObject.transform);
+        SetFonts(normalFonts[0]);
     }
 
     static object Group(Component controller, string name)

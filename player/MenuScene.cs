@@ -118,6 +118,16 @@ public static partial class Scenes
         Fill(menuManager, controller.transform);
         Fill(menu, controller.transform);
         Fill(worlds, controller.transform);
+        SetFonts(menu.normalFonts[0]);
+    }
+
+    /// <summary>Every Text of the scene starts in the first normal font.</summary>
+    static void SetFonts(Font font)
+    {
+        foreach (Text text in Resources.FindObjectsOfTypeAll<Text>())
+        {
+            text.font = font;
+        }
     }
 
     class LevelCards

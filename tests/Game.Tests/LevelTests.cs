@@ -30,7 +30,7 @@ public class LevelTests
                 Assert.Contains(slots[0], UnityEngine.Object.FindObjectsOfType<HiddenObject>().Select(h => h.translatedWord));
                 Assert.Contains("timeText: 00:01", run.Type("wait 1", "show"));
 
-                run.Type("tap Background");
+                run.Type("tap 1990 512");
                 Assert.Equal(1, (int)run.Field("numberOfWrongAnswers"));
                 Assert.True(run.TapListedObject());
                 Assert.Equal(10000, GeneralSettings.pointsSum);
@@ -146,9 +146,9 @@ public class LevelTests
         using (Run run = new Run())
         {
             OpenCard(run, 5);
-            run.Type("tap Background", "tap Background", "tap Background", "tap Background", "wait 2.1", "tap Background");
+            run.Type("tap 1990 512", "tap 1990 512", "tap 1990 512", "tap 1990 512", "wait 2.1", "tap 1990 512");
             Assert.Contains("panels: gamePlayMenu", run.Type("show"));
-            run.Type("tap Background", "tap Background", "tap Background", "tap Background", "wait 0.1");
+            run.Type("tap 1990 512", "tap 1990 512", "tap 1990 512", "tap 1990 512", "wait 0.1");
             string penalty = run.Type("show");
             Assert.Contains("panels: penaltyPauseMenu", penalty);
             Assert.Contains("countdownText: 5", penalty);

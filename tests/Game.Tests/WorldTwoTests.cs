@@ -28,7 +28,7 @@ public class WorldTwoTests
                 Assert.Equal("Level " + (card / 2 + 6), Engine.CurrentScene);
                 string[] slots = run.Slots();
                 Assert.All(slots, s => Assert.NotEmpty(s));
-                run.Type("tap Background");
+                run.Type("tap 1990 512");
                 Assert.Equal(1, (int)run.Field("numberOfWrongAnswers"));
                 Assert.True(run.TapListedObject());
                 Assert.True(run.TapListedObject());
@@ -96,7 +96,7 @@ public class WorldTwoTests
             run.Type("click MenuManager.LoadScene Menu", "click GameControllerMainMenu2.LoadLevelWorldTwo 6", "wait 2");
             Assert.Contains("panels: pauseMenu", run.Type("key Escape", "show"));
             Assert.Contains("panels: gamePlayMenu", run.Type("key Escape", "wait 0.1", "show"));
-            run.Type("tap Background", "tap Background", "tap Background", "tap Background", "tap Background", "wait 0.1");
+            run.Type("tap 1990 512", "tap 1990 512", "tap 1990 512", "tap 1990 512", "tap 1990 512", "wait 0.1");
             Assert.Contains("panels: penaltyPauseMenu", run.Type("show"));
             Assert.Contains("panels: gamePlayMenu", run.Type("wait 5.5", "show"));
             Assert.True(Variables.startGame);
