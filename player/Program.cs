@@ -125,10 +125,13 @@ public static class Player
             Console.WriteLine("no such argument for " + parts[0] + ": " + parts[1]);
             return;
         }
-        object result = method.Invoke(script, args);
-        if (result is System.Collections.IEnumerator routine)
+        try
         {
-            script.StartCoroutine(routine);
+            method.Invoke(script, args);
+        }
+        catch (TargetInvocationException e)
+        {
+            Debug.LogException(e.InnerException);
         }
         Engine.Frame();
     }

@@ -8,12 +8,6 @@ namespace UnityEngine
     {
         public float normalizedTime;
         public int nameHash;
-        public int fullPathHash;
-
-        public bool IsName(string name)
-        {
-            return Animator.StringToHash(name) == fullPathHash;
-        }
     }
 
     /// <summary>The current state's normalized time grows by one a second from when it started.</summary>
@@ -47,7 +41,7 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo { normalizedTime = Time.time - startTime + startNormalized, nameHash = stateHash, fullPathHash = stateHash };
+            return new AnimatorStateInfo { normalizedTime = Time.time - startTime + startNormalized, nameHash = stateHash };
         }
 
         internal override void OnEnabled()

@@ -60,14 +60,9 @@ namespace UnityEngine
             return keys.Contains(key);
         }
 
-        public static bool GetKeyDown(string key)
-        {
-            return key == "escape" && keys.Contains(KeyCode.Escape);
-        }
-
         public static bool GetKeyUp(string key)
         {
-            return GetKeyDown(key);
+            return key == "escape" && keys.Contains(KeyCode.Escape);
         }
 
         public static void Tap(Vector2 screenPoint)
@@ -229,11 +224,6 @@ namespace UnityEngine
         internal static void Reload()
         {
             values = null;
-        }
-
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
         }
 
         public static void SetInt(string key, int value)

@@ -133,11 +133,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string other)
-        {
-            return tag == other;
-        }
-
         public T AddComponent<T>() where T : Component, new()
         {
             return (T)AddComponent(typeof(T));
@@ -301,12 +296,6 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        public Vector3 localPosition
-        {
-            get { return parentTransform == null ? position : position - parentTransform.position; }
-            set { position = parentTransform == null ? value : parentTransform.position + value; }
-        }
-
         public Transform parent
         {
             get { return parentTransform; }
@@ -347,6 +336,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition;
-        public Vector2 sizeDelta;
     }
 }
