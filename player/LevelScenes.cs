@@ -87,7 +87,8 @@ public static partial class Scenes
 
         // The board: the background takes every tap that no listed object takes.
         GameObject game = Child("game1", null);
-        Group(controller, "games").GetType().GetField("game1").SetValue(Group(controller, "games"), game);
+        object games = Group(controller, "games");
+        games.GetType().GetField("game1").SetValue(games, game);
         Area("Background", game.transform, new Vector3(0, 0, 200), new Vector2(Screen.width, Screen.height));
         Area("Buttons", canvas, new Vector3(0, -4.7f, 0), new Vector2(Screen.width, 80));
         Area("BuyCoins", canvas, new Vector3(9.5f, 4.7f, 0), new Vector2(100, 60));

@@ -36,11 +36,6 @@ namespace UnityEngine
             }
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return FindObjectsOfType<T>().FirstOrDefault();
-        }
-
         /// <summary>Components of that type on active objects, in the order the objects were made.</summary>
         public static T[] FindObjectsOfType<T>() where T : Object
         {

@@ -45,7 +45,7 @@ public class LanguageTests
         using (Run run = new Run())
         {
             run.Type("click GameControllerMenu.LogoHolderStartBtn", "click GameControllerMenu.SettingsFromWorldsOrLevels");
-            GameControllerMenu menu = Object.FindObjectOfType<GameControllerMenu>();
+            GameControllerMenu menu = Object.FindObjectsOfType<GameControllerMenu>().Single();
             Text settings = GameObject.Find("Canvas").transform.Find("settings/settings").GetComponent<Text>();
             Assert.Equal(menu.normalFonts[0], settings.font);
 
