@@ -386,6 +386,8 @@ public class GameControllerLevelEight : MonoBehaviour
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (!games.game1.activeSelf)
             games.game1.SetActive(true);
@@ -913,10 +915,10 @@ public class GameControllerLevelEight : MonoBehaviour
         try
         {
             menuManager.ShowMenu(menus.videoForCoinsMenu);
-            // Clearing startGame stops the per-frame play checks, and the timer loop exits at its
-            // next one-second wake-up.
+            // Clearing startGame stops the per-frame play checks, and the timer loop is stopped.
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             // The level stays hidden while the offer is shown.
             if (games.game1.activeSelf)

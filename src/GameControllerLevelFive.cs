@@ -443,6 +443,8 @@ public class GameControllerLevelFive : MonoBehaviour {
         //Enabled all the menus
         menuManager.ShowMenu(menus.gamePlayMenu);
 
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         // The play flags and the clock come back only once both the pause menu and the penalty
         // menu are inactive. game1 is re-enabled at once.
         StartCoroutine(WaitForPauseMenuToClose());
@@ -1031,8 +1033,8 @@ public class GameControllerLevelFive : MonoBehaviour {
     /// </summary>
     private void BuyCoins()
     {
-        // Pauses like PauseGame but without the pause-menu wait. Both clocks stop on their next
-        // tick because startGame is false. Only UnityException is caught.
+        // Pauses like PauseGame but without the pause-menu wait. The running clock is stopped at
+        // once. Only UnityException is caught.
         try
         {
             //Enabled all the menus
@@ -1040,6 +1042,7 @@ public class GameControllerLevelFive : MonoBehaviour {
 
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             if (games.game1.activeSelf)
             {

@@ -386,8 +386,7 @@ public class GameControllerLevelFour : MonoBehaviour {
     {
         if (hints.hintOn)
         {
-            // A hint stays visible for hintDisableTime, normally 5 s. After DisableHint has set it
-            // to 1.5 s, the next hint lasts only 1.5 s, until this path resets it to 5.
+            // A hint stays visible for hintDisableTime, 5 s.
             hints.hintDisableTime -= Time.deltaTime;
 
             if (hints.hintDisableTime <= 0)
@@ -467,6 +466,8 @@ public class GameControllerLevelFour : MonoBehaviour {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
 
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (!games.game1.activeSelf)
         {
@@ -1050,7 +1051,7 @@ public class GameControllerLevelFour : MonoBehaviour {
     public void DisableHint()
     {
         hints.hintOn = false;
-        hints.hintDisableTime = 1.5f;
+        hints.hintDisableTime = 5f;
         hints.hintInactivityTime = 10f;
 
         //otkljucavanje taga
@@ -1107,6 +1108,7 @@ public class GameControllerLevelFour : MonoBehaviour {
             //iskljucivanje koji je ukljucen, pause ili gameplay
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             if (games.game1.activeSelf)
             {

@@ -357,6 +357,8 @@ public class GameControllerLevelNine : MonoBehaviour
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (games.game1.activeSelf == false)
         {
@@ -900,8 +902,7 @@ public class GameControllerLevelNine : MonoBehaviour
         hints.btnHint.interactable = false;
     }
     /// <summary>
-    /// Pauses much like PauseGame but without the banner or StopAllCoroutines. Timer loops end on
-    /// their next check of startGame.
+    /// Pauses much like PauseGame but without the banner. The timer loop is stopped at once.
     /// </summary>
     private void BuyCoins()
     {
@@ -910,6 +911,7 @@ public class GameControllerLevelNine : MonoBehaviour
             menuManager.ShowMenu(menus.videoForCoinsMenu);
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
             if (games.game1.activeSelf)
             {
                 games.game1.SetActive(false);

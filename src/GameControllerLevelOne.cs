@@ -323,6 +323,8 @@ public class GameControllerLevelOne : MonoBehaviour {
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
 
         if (!games.game1.activeSelf)
@@ -1012,6 +1014,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 
             Variables.startGame = false;
             Variables.pauseOn = true; // Setting current screen pause
+            StopAllCoroutines();
 
             games.game1.SetActive(false);
 

@@ -446,6 +446,8 @@ public class GameControllerLevelSeven : MonoBehaviour
         menuManager.ShowMenu(menus.gamePlayMenu);       
 
 
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         // startGame stays false until both the pause menu and the penalty pause menu are closed;
         // only then do the flags flip back and the level's timer start again.
         StartCoroutine(WaitForPauseMenuToClose());
@@ -950,6 +952,7 @@ public class GameControllerLevelSeven : MonoBehaviour
             // VideoForCoinsNo starts it again.
             Variables.startGame = false;
             Variables.pauseOn = true;     
+            StopAllCoroutines();
             
             if (games.game1.activeSelf)
             {

@@ -431,6 +431,8 @@ public class GameControllerLevelSix : MonoBehaviour
         BannerAndInterstital.Instance.HideBanner();
 
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (!games.game1.activeSelf)
         {
@@ -954,6 +956,7 @@ public class GameControllerLevelSix : MonoBehaviour
             // the pause menu and shows no banner.
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
             if (games.game1.activeSelf)
             {
                 games.game1.SetActive(false);

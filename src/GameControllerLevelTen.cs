@@ -480,6 +480,8 @@ public class GameControllerLevelTen : MonoBehaviour
         //ukljuciti gamePlayMenu
         menuManager.ShowMenu(menus.gamePlayMenu);
 
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
 
         //paliti animaciju na glavnim objektima
@@ -1105,10 +1107,10 @@ public class GameControllerLevelTen : MonoBehaviour
             //okini otvaranje videoForCoinsMenu-a
             menuManager.ShowMenu(menus.videoForCoinsMenu);
 
-            // Pauses without waiting for an animation and without stopping coroutines. The clock
-            // loops end on their own once they see startGame is false.
+            // Pauses without waiting for an animation. The running clock loop is stopped here.
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             //ugasi tekuci level
             if (games.game1.activeSelf)

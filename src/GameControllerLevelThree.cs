@@ -309,6 +309,8 @@ public class GameControllerLevelThree : MonoBehaviour {
 		BannerAndInterstital.Instance.HideBanner ();
 
 		menuManager.ShowMenu (menus.gamePlayMenu);
+		// A quick resume would leave the paused timer and the pause wait running beside the new ones.
+		StopAllCoroutines ();
 		StartCoroutine (WaitForPauseMenuToClose ());
 
 		if (!games.game1.activeSelf) {
@@ -756,8 +758,9 @@ public class GameControllerLevelThree : MonoBehaviour {
 			menuManager.ShowMenu (menus.videoForCoinsMenu);
 			Variables.startGame = false;
 			Variables.pauseOn = true;
+			StopAllCoroutines ();
 			// Hiding the level stops it from being clicked while the video offer is open. The
-			// timers stop because startGame is false.
+			// timers were stopped above.
 			if (games.game1.activeSelf) {
 				games.game1.SetActive (false);
 			}

@@ -421,6 +421,8 @@ public class GameControllerLevelTwo : MonoBehaviour
         BannerAndInterstital.Instance.HideBanner();
 
         menuManager.ShowMenu(menus.gamePlayMenu);
+        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
+        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
 
         if(!games.game1.activeSelf)
@@ -1093,10 +1095,11 @@ public class GameControllerLevelTwo : MonoBehaviour
         {
             menuManager.ShowMenu(menus.videoForCoinsMenu);
 
-            // Same pause flags as PauseGame, but the timer is not stopped here; its loop ends once
-            // it sees startGame false after its current wait.
+            // Same pause flags as PauseGame. The timer stops here, so an answer given within a
+            // second does not leave the old loop running beside the new one.
             Variables.startGame = false;
             Variables.pauseOn = true;
+            StopAllCoroutines();
 
             if (games.game1.activeSelf)
             {

@@ -274,8 +274,7 @@ public class GameControllerMenu : MonoBehaviour
     
     /// <summary>
     /// Swaps fonts by matching index: normalFonts[k] with thaiFonts[k] for k 0 to 2, so both arrays
-    /// need at least three entries. usingThaiFont keeps a repeated call from switching or adjusting
-    /// twice.
+    /// need at least three entries. usingThaiFont keeps a repeated call from switching twice.
     /// </summary>
     public void ChangeFontForThai()
     {
@@ -312,6 +311,11 @@ public class GameControllerMenu : MonoBehaviour
                         // and leaves the text as it is.
                         affectedText[i].text = ThaiFontAdjuster.Adjust(affectedText[i].text);
                 }
+            }
+            else
+            {
+                // Thai picked again: the fonts stay, the labels just written are adjusted.
+                HelperClass.AdjustThaiLanguageForAllTextComponents();
             }
         }
         // Reads the saved PlayerPrefs value rather than the parameter, which SetLanguageInMenu has

@@ -10,7 +10,7 @@ namespace UnityEngine
         public int nameHash;
     }
 
-    /// <summary>The current state's normalized time grows by one a second from when it started.</summary>
+    /// <summary>The current state's normalized time grows by one a second from when it started, while the Animator is active.</summary>
     public class Animator : Behaviour
     {
         private int stateHash;
@@ -41,6 +41,11 @@ namespace UnityEngine
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
+            // An Animator on an inactive object is not playing: its state info stays empty.
+            if (!isActiveAndEnabled)
+            {
+                return new AnimatorStateInfo();
+            }
             return new AnimatorStateInfo { normalizedTime = Time.time - startTime + startNormalized, nameHash = stateHash };
         }
 

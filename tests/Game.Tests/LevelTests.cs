@@ -116,6 +116,12 @@ public class LevelTests
             after = run.Type("click GameControllerLevelTwo.VideoForCoinsNo", "wait 1", "show");
             Assert.Contains("board: ", after);
             Assert.Equal(0, GeneralSettings.coins);
+
+            foreach (int card in new[] { 2, 4, 6, 8 })
+            {
+                run.Type("click MenuManager.LoadScene Menu", "click GameControllerMainMenu.LoadLevel " + card, "wait 2");
+                run.AnswerTheCoinsDialogAtOnce("GameControllerLevel" + new[] { "Two", "Three", "Four", "Five" }[card / 2 - 1]);
+            }
         }
     }
 
@@ -137,6 +143,9 @@ public class LevelTests
             Assert.False(Variables.startGame);
             Assert.Contains("panels: gamePlayMenu", run.Type("key Escape", "wait 0.1", "show"));
             Assert.True(Variables.startGame);
+            // Resumed at once, the paused clock stops and only the new one runs.
+            Assert.Equal(4, run.ClockMoves("click GameControllerLevelThree.PauseGame", "click GameControllerLevelThree.ResumeGame", "wait 4"));
+            Assert.Contains("board: ", run.Type("show"));
         }
     }
 

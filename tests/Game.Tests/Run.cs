@@ -85,6 +85,27 @@ public sealed class Run : IDisposable
         return Type("wait 2", "show");
     }
 
+    /// <summary>How many seconds the level's clock moves while the commands run.</summary>
+    public int ClockMoves(params string[] commands)
+    {
+        Func<int> clock = () => (int)TimeSpan.ParseExact(((Text)Field("timeText")).text, "mm\\:ss", null).TotalSeconds;
+        int before = clock();
+        Type(commands);
+        return Math.Abs(clock() - before);
+    }
+
+    /// <summary>With no coins a hint opens the coins dialog; either answer, given at once, shows the board and leaves one clock running.</summary>
+    public void AnswerTheCoinsDialogAtOnce(string controller)
+    {
+        foreach (string answer in new[] { "VideoForCoinsYes", "VideoForCoinsNo" })
+        {
+            GeneralSettings.coins = 0;
+            Type("click " + controller + ".Hint", "click " + controller + "." + answer);
+            Assert.Equal(4, ClockMoves("wait 4"));
+            Assert.Contains("board: ", Type("show"));
+        }
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);

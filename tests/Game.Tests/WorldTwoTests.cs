@@ -92,6 +92,11 @@ public class WorldTwoTests
             string after = run.Type("click GameControllerLevelEight.VideoForCoinsYes", "wait 1", "show");
             Assert.Contains("board: ", after);
             Assert.Equal(BannerAndInterstital.coinsForVideo, GeneralSettings.coins);
+            foreach (int card in new[] { 1, 3, 5, 7, 9 })
+            {
+                run.Type("click MenuManager.LoadScene Menu", "click GameControllerMainMenu2.LoadLevelWorldTwo " + card, "wait 2");
+                run.AnswerTheCoinsDialogAtOnce("GameControllerLevel" + new[] { "Six", "Seven", "Eight", "Nine", "Ten" }[card / 2]);
+            }
 
             run.Type("click MenuManager.LoadScene Menu", "click GameControllerMainMenu2.LoadLevelWorldTwo 6", "wait 2");
             Assert.Contains("panels: pauseMenu", run.Type("key Escape", "show"));
