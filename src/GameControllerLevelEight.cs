@@ -376,8 +376,9 @@ public class GameControllerLevelEight : MonoBehaviour
         menuManager.ShowMenu(menus.pauseMenu);
         Variables.startGame = false;
         Variables.pauseOn = true;
-        // This waits for the pause menu animation to finish, then stops every coroutine on this
-        // component, including the running timer. ResumeGame starts a new timer.
+        // The running timer stops at once; this then waits for the pause menu animation to
+        // finish. ResumeGame starts a new timer.
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
         BannerAndInterstital.Instance.ShowBanner();
     }
@@ -386,8 +387,6 @@ public class GameControllerLevelEight : MonoBehaviour
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (!games.game1.activeSelf)
             games.game1.SetActive(true);

@@ -430,6 +430,8 @@ public class GameControllerLevelFive : MonoBehaviour {
         // this frame on.
         Variables.startGame = false;
         Variables.pauseOn = true;
+        // The timer stops at once, so a resume before the menu's animation ends leaves no old loop running.
+        StopAllCoroutines();
 
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
@@ -443,8 +445,6 @@ public class GameControllerLevelFive : MonoBehaviour {
         //Enabled all the menus
         menuManager.ShowMenu(menus.gamePlayMenu);
 
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         // The play flags and the clock come back only once both the pause menu and the penalty
         // menu are inactive. game1 is re-enabled at once.
         StartCoroutine(WaitForPauseMenuToClose());

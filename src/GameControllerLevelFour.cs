@@ -454,6 +454,8 @@ public class GameControllerLevelFour : MonoBehaviour {
 
         Variables.startGame = false;
         Variables.pauseOn = true;
+        // The timer stops at once, so a resume before the menu's animation ends leaves no old loop running.
+        StopAllCoroutines();
 
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
         BannerAndInterstital.Instance.ShowBanner();
@@ -466,8 +468,6 @@ public class GameControllerLevelFour : MonoBehaviour {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
 
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (!games.game1.activeSelf)
         {

@@ -348,6 +348,8 @@ public class GameControllerLevelNine : MonoBehaviour
         menuManager.ShowMenu(menus.pauseMenu);
         Variables.startGame = false;
         Variables.pauseOn = true;
+        // The timer stops at once, so a resume before the menu's animation ends leaves no old loop running.
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
         BannerAndInterstital.Instance.ShowBanner();
@@ -357,8 +359,6 @@ public class GameControllerLevelNine : MonoBehaviour
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
         if (games.game1.activeSelf == false)
         {

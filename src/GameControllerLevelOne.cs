@@ -313,6 +313,8 @@ public class GameControllerLevelOne : MonoBehaviour {
 
         Variables.startGame = false;
         Variables.pauseOn = true; // Setting current screen pause
+        // The timer stops at once, so a resume before the menu's animation ends leaves no old loop running.
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
         BannerAndInterstital.Instance.ShowBanner();
@@ -323,8 +325,6 @@ public class GameControllerLevelOne : MonoBehaviour {
     {
         BannerAndInterstital.Instance.HideBanner();
         menuManager.ShowMenu(menus.gamePlayMenu);
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
 
         if (!games.game1.activeSelf)

@@ -428,9 +428,10 @@ public class GameControllerLevelSeven : MonoBehaviour
         
         //pauses the game
         Variables.startGame = false;
-        // startGame false stops the hint and wrong-answer timers in Update and ends the timer loop
-        // at its next check; pauseOn lets Escape resume.
+        // startGame false stops the hint and wrong-answer timers in Update, and the timer loop is
+        // stopped below; pauseOn lets Escape resume.
         Variables.pauseOn = true;
+        StopAllCoroutines();
         StartCoroutine(WaitForAnimation(menus.pauseMenu.GetComponent<Animator>()));
 
         //Admob banner on
@@ -446,8 +447,6 @@ public class GameControllerLevelSeven : MonoBehaviour
         menuManager.ShowMenu(menus.gamePlayMenu);       
 
 
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         // startGame stays false until both the pause menu and the penalty pause menu are closed;
         // only then do the flags flip back and the level's timer start again.
         StartCoroutine(WaitForPauseMenuToClose());

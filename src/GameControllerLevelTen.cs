@@ -463,6 +463,8 @@ public class GameControllerLevelTen : MonoBehaviour
         menuManager.ShowMenu(menus.pauseMenu);
         Variables.startGame = false;
         Variables.pauseOn = true;
+        // The timer stops at once, so a resume before the menu's animation ends leaves no old loop running.
+        StopAllCoroutines();
 
         //pokrenuti fju za waiting animacije
 
@@ -480,8 +482,6 @@ public class GameControllerLevelTen : MonoBehaviour
         //ukljuciti gamePlayMenu
         menuManager.ShowMenu(menus.gamePlayMenu);
 
-        // A quick resume would leave the paused timer and the pause wait running beside the new ones.
-        StopAllCoroutines();
         StartCoroutine(WaitForPauseMenuToClose());
 
         //paliti animaciju na glavnim objektima
