@@ -47,7 +47,6 @@ public class GameControllerLevelNine : MonoBehaviour
 
     public Font[] normalFonts, thaiFonts;
     public bool usingThaiFont = false;
-    private static Dictionary<string, int> dl;
 
     /// <summary>
     /// Resets per-level state each time the scene loads. StartGame starts play after startGameTime

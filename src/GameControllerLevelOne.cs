@@ -38,8 +38,6 @@ public class GameControllerLevelOne : MonoBehaviour {
     public Font[] normalFonts, thaiFonts;
     public bool usingThaiFont = false;
 
-    static Dictionary<string, int> dm;
-    
     
     void Awake()
     {

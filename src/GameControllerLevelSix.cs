@@ -90,8 +90,6 @@ public class GameControllerLevelSix : MonoBehaviour
     public Font[] normalFonts;
     public Font[] thaiFonts;
     public bool usingThaiFont;
-    private static Dictionary<string, int> dp;
-
 
 
     void Awake()

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine.UI;
 
 [System.Serializable]
@@ -88,8 +87,6 @@ public class GameControllerMenu : MonoBehaviour
     public Font[] normalFonts;
     public Font[] thaiFonts;
     public bool usingThaiFont;
-
-    private static Dictionary<string, int> dt;
 
     /// <summary>
     /// Runs on every load of the menu scene, so the start counter also counts returns from a level,
