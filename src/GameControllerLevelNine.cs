@@ -988,7 +988,7 @@ public class GameControllerLevelNine : MonoBehaviour
     public string RaycastFunct2D(Vector3 v)
     {
         // 2D
-        Vector2 v2pos = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 v2pos = Camera.main.ScreenToWorldPoint(v);
         // A zero-length ray hits only the collider under the point. Disabled colliders are
         // ignored, so only objects whose collider EnableCollider has turned on can be tapped.
         // Returns an empty string on a miss.

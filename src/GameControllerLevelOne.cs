@@ -927,7 +927,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 	/// </summary>
 	void HintTheObject()
 	{
-        GameObject hiddenObjects = (GameObject)GameObject.Find("HiddenObjects");
+        GameObject hiddenObjects = GameObject.Find("HiddenObjects");
 		if (hiddenObjects != null)
 		{
 			var transformCount = hiddenObjects.transform.childCount;

@@ -1039,7 +1039,7 @@ public class GameControllerLevelSix : MonoBehaviour
 
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector2 worldPoint = (Vector2)Camera.main.ScreenToWorldPoint(v);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
         // A zero-length ray hits the collider under the point. Disabled colliders are not hit.
         // Returns an empty string when nothing is hit.
         var hit = Physics2D.Raycast(worldPoint, Vector2.zero);

@@ -88,17 +88,17 @@ public class GameControllerLevelThree : MonoBehaviour {
 		menuManager.disabledObjects = new GameObject[5];
 		// These objects must be registered before the DisableObject calls below, because
 		// MenuManager picks the active menu from this array.
-		menuManager.disabledObjects[0] = menus.pauseMenu.gameObject;
-		menuManager.disabledObjects[1] = menus.highScoreMenu.gameObject;
-		menuManager.disabledObjects[2] = menus.penaltyPauseMenu.gameObject;
-		menuManager.disabledObjects[3] = menus.gamePlayMenu.gameObject;
-		menuManager.disabledObjects[4] = menus.videoForCoinsMenu.gameObject;
+		menuManager.disabledObjects[0] = menus.pauseMenu;
+		menuManager.disabledObjects[1] = menus.highScoreMenu;
+		menuManager.disabledObjects[2] = menus.penaltyPauseMenu;
+		menuManager.disabledObjects[3] = menus.gamePlayMenu;
+		menuManager.disabledObjects[4] = menus.videoForCoinsMenu;
 
-		menuManager.DisableObject(menus.pauseMenu.gameObject);
-		menuManager.DisableObject(menus.highScoreMenu.gameObject);
-		menuManager.DisableObject(menus.penaltyPauseMenu.gameObject);
-		menuManager.DisableObject(menus.gamePlayMenu.gameObject);
-		menuManager.DisableObject(menus.videoForCoinsMenu.gameObject);
+		menuManager.DisableObject(menus.pauseMenu);
+		menuManager.DisableObject(menus.highScoreMenu);
+		menuManager.DisableObject(menus.penaltyPauseMenu);
+		menuManager.DisableObject(menus.gamePlayMenu);
+		menuManager.DisableObject(menus.videoForCoinsMenu);
 
 		if (!games.game1.activeSelf) {
 			games.game1.SetActive (true);
@@ -147,7 +147,7 @@ public class GameControllerLevelThree : MonoBehaviour {
 				} else if (text [i].font == thaiFonts [2]) {
 					text [i].font = normalFonts [2];
 				}else{
-					text [i].font = normalFonts [0];;
+					text [i].font = normalFonts [0];
 				}
 			}
 		}

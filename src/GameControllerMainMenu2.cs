@@ -93,19 +93,19 @@ public class GameControllerMainMenu2 : MonoBehaviour {
     for (int i = 0; i < GeneralSettings.numberOfUnlockedLevelInWorldTwo; i++) {
       // World 2 points
       if (GeneralSettings.world2Points[i] < GeneralSettings.world2PointsForFirstStarInLevel[i]) {
-        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFirstStarInLevel[i] - GeneralSettings.world2Points[i]).ToString(("##,#"));
+        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFirstStarInLevel[i] - GeneralSettings.world2Points[i]).ToString("##,#");
       }
       else if (GeneralSettings.world2Points[i] < GeneralSettings.world2PointsForSecondStarInLevel[i]) {
-        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForSecondStarInLevel[i] - GeneralSettings.world2Points[i]).ToString(("##,#"));
+        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForSecondStarInLevel[i] - GeneralSettings.world2Points[i]).ToString("##,#");
       }
       else if (GeneralSettings.world2Points[i] < GeneralSettings.world2PointsForThirdStarInLevel[i]) {
-        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForThirdStarInLevel[i] - GeneralSettings.world2Points[i]).ToString(("##,#"));
+        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForThirdStarInLevel[i] - GeneralSettings.world2Points[i]).ToString("##,#");
       }
       else if (GeneralSettings.world2Points[i] < GeneralSettings.world2PointsForFourthStarInLevel[i]) {
-        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFourthStarInLevel[i] - GeneralSettings.world2Points[i]).ToString(("##,#"));
+        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFourthStarInLevel[i] - GeneralSettings.world2Points[i]).ToString("##,#");
       }
       else if (GeneralSettings.world2Points[i] < GeneralSettings.world2PointsForFifthStarInLevel[i]) {
-        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFifthStarInLevel[i] - GeneralSettings.world2Points[i]).ToString(("##,#"));
+        pointsToNextStarText[i].text = LanguageManager.pointsToNextStar + (GeneralSettings.world2PointsForFifthStarInLevel[i] - GeneralSettings.world2Points[i]).ToString("##,#");
       }
       else {
         pointsToNextStarText[i].text = LanguageManager.youWonAllStars;

@@ -437,9 +437,9 @@ public class GameControllerMenu : MonoBehaviour
         Debug.LogError("BEFORE while, canExitApp: " + BannerAndInterstital.Instance.canExitApp);
         while (BannerAndInterstital.Instance.canExitApp == false)
         {           
-            Debug.LogError(("Waiting for canExitApp... " + BannerAndInterstital.Instance.canExitApp));
+            Debug.LogError("Waiting for canExitApp... " + BannerAndInterstital.Instance.canExitApp);
             yield return new WaitForSeconds(1.0f);
-            Debug.LogError(("Waiting for canExitApp... +0.5" + BannerAndInterstital.Instance.canExitApp)); 
+            Debug.LogError("Waiting for canExitApp... +0.5" + BannerAndInterstital.Instance.canExitApp); 
         }
         Debug.LogError("AFTER while");
         Application.Quit();

@@ -23,47 +23,47 @@ public class LevelEightGameX : MonoBehaviour{
 		key = value = String.Empty;
 		pointsPerObject = 10000;
 
-		hiddenObjectsInThisGame[0].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.WitchHat;
-		hiddenObjectsInThisGame[1].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.Dartboard;
-		hiddenObjectsInThisGame[2].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.Chest;
-		hiddenObjectsInThisGame[3].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.alarmClock;
-		hiddenObjectsInThisGame[4].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.HorseShoe;
-		hiddenObjectsInThisGame[5].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.painting;
-		hiddenObjectsInThisGame[6].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.wineGlasses;
-		hiddenObjectsInThisGame[7].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.binoculars;
-		hiddenObjectsInThisGame[8].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.cactus;
-		hiddenObjectsInThisGame[9].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.DecorativeFlags;
-		hiddenObjectsInThisGame[10].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.bell;
-		hiddenObjectsInThisGame[11].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.bowlingPin;
-		hiddenObjectsInThisGame[12].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.gramophone;
-		hiddenObjectsInThisGame[13].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.broom;
-		hiddenObjectsInThisGame[14].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.baseballBat;
-		hiddenObjectsInThisGame[15].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.mushrooms;
-		hiddenObjectsInThisGame[16].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.bicycle;
-		hiddenObjectsInThisGame[17].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.candyCane;
-		hiddenObjectsInThisGame[18].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.shoes;
-		hiddenObjectsInThisGame[19].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.mask;
-		hiddenObjectsInThisGame[20].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.Scythe;
-		hiddenObjectsInThisGame[21].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.cameraHO;
-		hiddenObjectsInThisGame[22].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.sunflowers;
-		hiddenObjectsInThisGame[23].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.fireExtinguisher;
-		hiddenObjectsInThisGame[24].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.pencil;
-		hiddenObjectsInThisGame[25].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.wrench;
-		hiddenObjectsInThisGame[26].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.ribbon;
-		hiddenObjectsInThisGame[27].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.star;
-		hiddenObjectsInThisGame[28].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.mace;
-		hiddenObjectsInThisGame[29].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.deerMantelplace;
-		hiddenObjectsInThisGame[30].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.guitar;
-		hiddenObjectsInThisGame[31].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.horse;
-		hiddenObjectsInThisGame[32].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.purse;
-		hiddenObjectsInThisGame[33].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.helmet;
-		hiddenObjectsInThisGame[34].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.voleyballBall;
-		hiddenObjectsInThisGame[35].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.hammer;
-		hiddenObjectsInThisGame[36].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.present;
-		hiddenObjectsInThisGame[37].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.cake;
-		hiddenObjectsInThisGame[38].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.globe;
-		hiddenObjectsInThisGame[39].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.vase;
-		hiddenObjectsInThisGame[40].gameObject.GetComponent<HiddenObject>().translatedWord = LanguageManager.teddyBear;
+		hiddenObjectsInThisGame[0].GetComponent<HiddenObject>().translatedWord = LanguageManager.WitchHat;
+		hiddenObjectsInThisGame[1].GetComponent<HiddenObject>().translatedWord = LanguageManager.Dartboard;
+		hiddenObjectsInThisGame[2].GetComponent<HiddenObject>().translatedWord = LanguageManager.Chest;
+		hiddenObjectsInThisGame[3].GetComponent<HiddenObject>().translatedWord = LanguageManager.alarmClock;
+		hiddenObjectsInThisGame[4].GetComponent<HiddenObject>().translatedWord = LanguageManager.HorseShoe;
+		hiddenObjectsInThisGame[5].GetComponent<HiddenObject>().translatedWord = LanguageManager.painting;
+		hiddenObjectsInThisGame[6].GetComponent<HiddenObject>().translatedWord = LanguageManager.wineGlasses;
+		hiddenObjectsInThisGame[7].GetComponent<HiddenObject>().translatedWord = LanguageManager.binoculars;
+		hiddenObjectsInThisGame[8].GetComponent<HiddenObject>().translatedWord = LanguageManager.cactus;
+		hiddenObjectsInThisGame[9].GetComponent<HiddenObject>().translatedWord = LanguageManager.DecorativeFlags;
+		hiddenObjectsInThisGame[10].GetComponent<HiddenObject>().translatedWord = LanguageManager.bell;
+		hiddenObjectsInThisGame[11].GetComponent<HiddenObject>().translatedWord = LanguageManager.bowlingPin;
+		hiddenObjectsInThisGame[12].GetComponent<HiddenObject>().translatedWord = LanguageManager.gramophone;
+		hiddenObjectsInThisGame[13].GetComponent<HiddenObject>().translatedWord = LanguageManager.broom;
+		hiddenObjectsInThisGame[14].GetComponent<HiddenObject>().translatedWord = LanguageManager.baseballBat;
+		hiddenObjectsInThisGame[15].GetComponent<HiddenObject>().translatedWord = LanguageManager.mushrooms;
+		hiddenObjectsInThisGame[16].GetComponent<HiddenObject>().translatedWord = LanguageManager.bicycle;
+		hiddenObjectsInThisGame[17].GetComponent<HiddenObject>().translatedWord = LanguageManager.candyCane;
+		hiddenObjectsInThisGame[18].GetComponent<HiddenObject>().translatedWord = LanguageManager.shoes;
+		hiddenObjectsInThisGame[19].GetComponent<HiddenObject>().translatedWord = LanguageManager.mask;
+		hiddenObjectsInThisGame[20].GetComponent<HiddenObject>().translatedWord = LanguageManager.Scythe;
+		hiddenObjectsInThisGame[21].GetComponent<HiddenObject>().translatedWord = LanguageManager.cameraHO;
+		hiddenObjectsInThisGame[22].GetComponent<HiddenObject>().translatedWord = LanguageManager.sunflowers;
+		hiddenObjectsInThisGame[23].GetComponent<HiddenObject>().translatedWord = LanguageManager.fireExtinguisher;
+		hiddenObjectsInThisGame[24].GetComponent<HiddenObject>().translatedWord = LanguageManager.pencil;
+		hiddenObjectsInThisGame[25].GetComponent<HiddenObject>().translatedWord = LanguageManager.wrench;
+		hiddenObjectsInThisGame[26].GetComponent<HiddenObject>().translatedWord = LanguageManager.ribbon;
+		hiddenObjectsInThisGame[27].GetComponent<HiddenObject>().translatedWord = LanguageManager.star;
+		hiddenObjectsInThisGame[28].GetComponent<HiddenObject>().translatedWord = LanguageManager.mace;
+		hiddenObjectsInThisGame[29].GetComponent<HiddenObject>().translatedWord = LanguageManager.deerMantelplace;
+		hiddenObjectsInThisGame[30].GetComponent<HiddenObject>().translatedWord = LanguageManager.guitar;
+		hiddenObjectsInThisGame[31].GetComponent<HiddenObject>().translatedWord = LanguageManager.horse;
+		hiddenObjectsInThisGame[32].GetComponent<HiddenObject>().translatedWord = LanguageManager.purse;
+		hiddenObjectsInThisGame[33].GetComponent<HiddenObject>().translatedWord = LanguageManager.helmet;
+		hiddenObjectsInThisGame[34].GetComponent<HiddenObject>().translatedWord = LanguageManager.voleyballBall;
+		hiddenObjectsInThisGame[35].GetComponent<HiddenObject>().translatedWord = LanguageManager.hammer;
+		hiddenObjectsInThisGame[36].GetComponent<HiddenObject>().translatedWord = LanguageManager.present;
+		hiddenObjectsInThisGame[37].GetComponent<HiddenObject>().translatedWord = LanguageManager.cake;
+		hiddenObjectsInThisGame[38].GetComponent<HiddenObject>().translatedWord = LanguageManager.globe;
+		hiddenObjectsInThisGame[39].GetComponent<HiddenObject>().translatedWord = LanguageManager.vase;
+		hiddenObjectsInThisGame[40].GetComponent<HiddenObject>().translatedWord = LanguageManager.teddyBear;
 
 		StartCoroutine(StartGame(gameController.startGameTime));
 	}
@@ -85,9 +85,9 @@ public class LevelEightGameX : MonoBehaviour{
 			// once before it is copied into the dictionary; running it again on the already stored
 			// word would adjust it twice.
 			if(PlayerPrefs.GetString("choosenLanguage") == "_th"){
-				hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().translatedWord = ThaiFontAdjuster.Adjust(hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().translatedWord);
+				hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().translatedWord = ThaiFontAdjuster.Adjust(hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().translatedWord);
 			}
-			gameController.hiddenObjectsDictionary.Add(hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().hiddenObjectName, hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().translatedWord);
+			gameController.hiddenObjectsDictionary.Add(hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().hiddenObjectName, hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().translatedWord);
 		}
 		gameController.hiddenObjectsDictionary = Randomness.ShuffleStringsDictionary(gameController.hiddenObjectsDictionary);
 		keys = new List<string>(gameController.hiddenObjectsDictionary.Keys);
@@ -332,17 +332,17 @@ public class LevelEightGameX : MonoBehaviour{
 							// key passed to ChangeObjectInList is the HiddenObject's
 							// hiddenObjectName; these can differ.
 							if(hiddenObjectsInThisGame[i].name.Equals(result)){
-								hiddenObjectsInThisGame[i].gameObject.GetComponentInChildren<Animation>().Play();
+								hiddenObjectsInThisGame[i].GetComponentInChildren<Animation>().Play();
 								SetBingo(result,hiddenObjectsInThisGame[i]);
 								// The collider is disabled at once so the same object cannot be
 								// counted twice.
-								hiddenObjectsInThisGame[i].gameObject.GetComponent<Collider2D>().enabled = false;
+								hiddenObjectsInThisGame[i].GetComponent<Collider2D>().enabled = false;
 								gameController.numberOfHiddenObjects++;
 								// Each found object adds 10000 base points through AddScore.
 								gameController.AddScore(pointsPerObject);
 
-								key = hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().hiddenObjectName;
-								value = hiddenObjectsInThisGame[i].gameObject.GetComponent<HiddenObject>().translatedWord;
+								key = hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().hiddenObjectName;
+								value = hiddenObjectsInThisGame[i].GetComponent<HiddenObject>().translatedWord;
 
 								gameController.ChangeObjectInList(key, value);
 								gameController.FillCombo();

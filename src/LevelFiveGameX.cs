@@ -336,7 +336,7 @@ public class LevelFiveGameX : MonoBehaviour {
 		if(Input.touchCount == 1) {
 			if (Input.GetTouch (0).phase == TouchPhase.Ended || Input.GetTouch (0).phase == TouchPhase.Canceled) {
 				if (Variables.isMovingZoomedImage == false && Variables.isZooming == false) {
-					string result = gameController.RaycastFunct2D (Input.mousePosition);;
+					string result = gameController.RaycastFunct2D (Input.mousePosition);
 					if (result.Equals ("Background")) {
 						gameController.WrongAnswer ();
 					} else if(result.Equals ("Buttons") || result.Equals("BuyCoins")){

@@ -227,7 +227,7 @@ public class LevelNineGameX : MonoBehaviour
             foreach (var key in keysToRemove)
                 gameController.hiddenObjectsDictionary.Remove(key);
             // init keys to just contain current keys (because of new shuffle at the end of countdown)
-            keys = gameController.hiddenObjectsDictionary.Keys.ToList<string>();
+            keys = gameController.hiddenObjectsDictionary.Keys.ToList();
         }
         // show pics when game starts
         gameController.items.item1text.text = gameController.hiddenObjectsDictionary[keys[0]];
