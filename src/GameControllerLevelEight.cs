@@ -722,11 +722,8 @@ public class GameControllerLevelEight : MonoBehaviour
             numberOfWrongAnswers++;
 
         //pooled wrong answer object
-        Ray ray = new Ray();
-        Vector3 rayOrigin = new Vector3();
-
-        ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        rayOrigin = ray.origin;
+        Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+        Vector3 rayOrigin = ray.origin;
 
         GameObject pooledObject = WrongAnswerObjectPooler.instance.GetPooledObject();
 

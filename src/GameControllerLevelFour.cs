@@ -1207,11 +1207,9 @@ public class GameControllerLevelFour : MonoBehaviour {
     /// <param name="v">screen input vector3</param>    
     public string RaycastFunct2D(Vector3 v)
     {
-        Vector3 t = v;
-        
         // A zero-length 2D ray at the world point returns the collider that contains it. Disabled
         // colliders are not hit, so tapping such an object returns an empty string.
-        Vector2 point = Camera.main.ScreenToWorldPoint(t);
+        Vector2 point = Camera.main.ScreenToWorldPoint(v);
 
         RaycastHit2D hit = Physics2D.Raycast(point, Vector2.zero);
 

@@ -824,8 +824,7 @@ public class GameControllerLevelNine : MonoBehaviour
         {
             int numberOfChildren = hiddenObjects.transform.childCount;
 
-            int i = 0;
-            for (i = 0; i < numberOfChildren; i++)
+            for (int i = 0; i < numberOfChildren; i++)
             {
                 // A child with an enabled collider is an object currently on the list, so the hint
                 // marks the first of those. Every child needs a Collider2D.

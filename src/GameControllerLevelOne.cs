@@ -224,8 +224,7 @@ public class GameControllerLevelOne : MonoBehaviour {
 	void TimeStart()
 	{
 		// Pads both parts to two digits: 3 minutes 7 seconds shows "03:07".
-		string timertext = string.Format("{0:00}:{1:00}", minutes, seconds);
-		timeText.text = timertext;
+		timeText.text = string.Format("{0:00}:{1:00}", minutes, seconds);
 	}
 
 	/// <summary>

@@ -28,7 +28,7 @@ public class LevelSevenGameX : MonoBehaviour
         key = value = string.Empty;
         // Each found object adds 10000 through AddScore. Any combo effect is applied inside
         // gameController.
-        pointsPerObject = 1000 * 10;
+        pointsPerObject = 10000;
         
         // Indices 0 to 39 are fixed, so the array must hold at least 40 objects in this order.
         // Otherwise this throws before the round starts.
