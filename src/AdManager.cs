@@ -11,8 +11,8 @@ public class AdManager : MonoBehaviour
     public GameObject logo, worldMenu, levelMenu_1, levelMenu_2;
     public RectTransform rectLevel_1, rectLevel_2, exitBtnSubMenu, exitBtnLngMenu, exitBtnSettingsMenu, crossPromo;
 
-    private Vector3 tempVector = new Vector3(0.8f, 0.8f, 0.8f);
-    private Vector2 tempVector2 = new Vector2(0, -65f);
+    private Vector3 bannerMenuScale = new Vector3(0.8f, 0.8f, 0.8f);
+    private Vector2 bannerLevelPosition = new Vector2(0, -65f);
 
     /// <summary>
     /// The platform passes the result as text, so only the exact string "true" counts as loaded.
@@ -23,12 +23,12 @@ public class AdManager : MonoBehaviour
         if (bannerLoaded.Equals("true"))
         {
             print("CALLBACK DEBUG = TRUE");
-            logo.transform.localScale = tempVector;
-            worldMenu.transform.localScale = tempVector;
-            levelMenu_1.transform.localScale = tempVector;
-            levelMenu_2.transform.localScale = tempVector;
-            rectLevel_1.anchoredPosition = tempVector2;
-            rectLevel_2.anchoredPosition = tempVector2;
+            logo.transform.localScale = bannerMenuScale;
+            worldMenu.transform.localScale = bannerMenuScale;
+            levelMenu_1.transform.localScale = bannerMenuScale;
+            levelMenu_2.transform.localScale = bannerMenuScale;
+            rectLevel_1.anchoredPosition = bannerLevelPosition;
+            rectLevel_2.anchoredPosition = bannerLevelPosition;
             //world map buttons (Settings + Language)
             exitBtnSubMenu.anchoredPosition = exitBtnLngMenu.anchoredPosition = exitBtnSettingsMenu.anchoredPosition = new Vector2(50f, -200f);
             //cross promo panel should werite and display
