@@ -989,10 +989,10 @@ public class GameControllerLevelEight : MonoBehaviour
     {
         string hit_info = string.Empty;
 
-        Vector2 wp = Camera.main.ScreenToWorldPoint(v);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
         // A zero-direction ray hits only a collider lying at that point. The result is the hit
         // object's name, or an empty string when nothing is hit.
-        RaycastHit2D hit = Physics2D.Raycast(wp, Vector2.zero);
+        RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
 
         if (hit.collider != null)
         {

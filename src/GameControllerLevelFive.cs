@@ -828,16 +828,16 @@ public class GameControllerLevelFive : MonoBehaviour {
 
         // If the pool has no free marker, the method returns here. The count has already risen,
         // but the sound, combo reset and hint cleanup are skipped.
-        GameObject obj = WrongAnswerObjectPooler.instance.GetPooledObject();
+        GameObject wrongAnswerObject = WrongAnswerObjectPooler.instance.GetPooledObject();
 
-        if (obj == null)
+        if (wrongAnswerObject == null)
             return;
 
         // The marker goes at the tap's world x and y, taken from the main camera's ray origin, at
         // z = 20.
-        obj.transform.position = new Vector3(pos.x, pos.y, 20);
-        obj.transform.rotation = transform.rotation;
-        obj.SetActive(true);
+        wrongAnswerObject.transform.position = new Vector3(pos.x, pos.y, 20);
+        wrongAnswerObject.transform.rotation = transform.rotation;
+        wrongAnswerObject.SetActive(true);
 
         SoundManager.Instance.SoundWrongPlay();
 
@@ -952,21 +952,21 @@ public class GameControllerLevelFive : MonoBehaviour {
                 Transform child = hiddenObjects.transform.GetChild(i);
                 if (child.GetComponent<Collider2D>().enabled)
                 {
-                    GameObject obj = HintObjectPooler.instance.GetPooledObject();
+                    GameObject hintObject = HintObjectPooler.instance.GetPooledObject();
 
                     // With no free pooled marker this returns without showing a hint. The coins
                     // were already taken in Hint.
-                    if (obj == null)
+                    if (hintObject == null)
                         return;
 
                     // Setting hintOn starts DisableHintAfterSeconds counting the marker's 1.5 s.
                     hints.hintOn = true;
 
-                    obj.transform.position = new Vector3(child.position.x, child.position.y, 20);
-                    obj.transform.rotation = child.rotation;
-                    obj.SetActive(true);
+                    hintObject.transform.position = new Vector3(child.position.x, child.position.y, 20);
+                    hintObject.transform.rotation = child.rotation;
+                    hintObject.SetActive(true);
 
-                    if (obj.activeInHierarchy)
+                    if (hintObject.activeInHierarchy)
                     {
                         DisableBtnHint();
                     }
@@ -1137,8 +1137,8 @@ public class GameControllerLevelFive : MonoBehaviour {
         // A 2D ray with zero direction hits whatever collider lies under the tap point. Disabled
         // colliders are not hit, so only objects enabled by EnableCollider can be found. Returns
         // the name of the hit object's transform, or an empty string when nothing is hit.
-        Vector2 ray = Camera.main.ScreenToWorldPoint(v);
-        RaycastHit2D hit = Physics2D.Raycast(ray, Vector2.zero);
+        Vector2 point = Camera.main.ScreenToWorldPoint(v);
+        RaycastHit2D hit = Physics2D.Raycast(point, Vector2.zero);
 
         if (hit.collider != null)
         {

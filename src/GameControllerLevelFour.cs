@@ -395,11 +395,11 @@ public class GameControllerLevelFour : MonoBehaviour {
                 hints.hintOn = !hints.hintOn;
 
                 //otkljucavanje taga
-                GameObject[] wrongArray = GameObject.FindGameObjectsWithTag("Hint");
+                GameObject[] hintsArray = GameObject.FindGameObjectsWithTag("Hint");
 
-                for (int i = 0; i < wrongArray.Length; i++)//brisanje trokuta
+                for (int i = 0; i < hintsArray.Length; i++)//brisanje trokuta
                 {
-                    wrongArray[i].SetActive(false);
+                    hintsArray[i].SetActive(false);
                 }
 
                 //vracanje na pocetne vrednosti
@@ -1055,11 +1055,11 @@ public class GameControllerLevelFour : MonoBehaviour {
         hints.hintInactivityTime = 10f;
 
         //otkljucavanje taga
-        GameObject[] wrongArray = GameObject.FindGameObjectsWithTag("Hint");
+        GameObject[] hintsArray = GameObject.FindGameObjectsWithTag("Hint");
 
-        for (int i = 0; i < wrongArray.Length; i++)
+        for (int i = 0; i < hintsArray.Length; i++)
         {
-            wrongArray[i].SetActive(false);
+            hintsArray[i].SetActive(false);
         }
 
         hints.hintInactivityTime = 10f;

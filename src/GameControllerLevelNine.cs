@@ -724,17 +724,17 @@ public class GameControllerLevelNine : MonoBehaviour
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         Vector3 touchPos = ray.origin;
 
-        GameObject obj = WrongAnswerObjectPooler.instance.GetPooledObject();
+        GameObject pooledObject = WrongAnswerObjectPooler.instance.GetPooledObject();
 
         // With no free pooled marker the tap still counts toward the penalty, but the sound, combo
         // reset and hint removal are skipped.
-        if (obj == null)
+        if (pooledObject == null)
             return;
 
         // The marker is placed at the tap's x and y, at z 20 like the hint markers.
-        obj.transform.position = new Vector3(touchPos.x, touchPos.y, 20f);
-        obj.transform.rotation = this.transform.rotation;
-        obj.SetActive(true);
+        pooledObject.transform.position = new Vector3(touchPos.x, touchPos.y, 20f);
+        pooledObject.transform.rotation = this.transform.rotation;
+        pooledObject.SetActive(true);
 
         SoundManager.Instance.SoundWrongPlay();
 
@@ -830,20 +830,20 @@ public class GameControllerLevelNine : MonoBehaviour
                 // marks the first of those. Every child needs a Collider2D.
                 if (hiddenObjects.transform.GetChild(i).GetComponent<Collider2D>().enabled == true)
                 {
-                    GameObject obj = HintObjectPooler.instance.GetPooledObject();
+                    GameObject pooledObject = HintObjectPooler.instance.GetPooledObject();
 
                     // Coins were already deducted by Hint; when the pool has nothing free, hintOn
                     // stays false and no marker appears.
-                    if (obj == null)
+                    if (pooledObject == null)
                         return;
                     hints.hintOn = true;
 
-                    obj.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20f);
-                    obj.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
+                    pooledObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20f);
+                    pooledObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
 
-                    obj.SetActive(true);
+                    pooledObject.SetActive(true);
 
-                    if (obj.activeInHierarchy)
+                    if (pooledObject.activeInHierarchy)
                     {
                         DisableBtnHint();
                     }
@@ -987,11 +987,11 @@ public class GameControllerLevelNine : MonoBehaviour
     public string RaycastFunct2D(Vector3 v)
     {
         // 2D
-        Vector2 v2pos = Camera.main.ScreenToWorldPoint(v);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
         // A zero-length ray hits only the collider under the point. Disabled colliders are
         // ignored, so only objects whose collider EnableCollider has turned on can be tapped.
         // Returns an empty string on a miss.
-        RaycastHit2D hit2D = Physics2D.Raycast(v2pos, Vector2.zero);
+        RaycastHit2D hit2D = Physics2D.Raycast(worldPoint, Vector2.zero);
         if (hit2D.collider != null)
         {
             return hit2D.transform.name;

@@ -896,14 +896,14 @@ public class GameControllerLevelTen : MonoBehaviour
 
         //greska kad igrac udara u prazan prostor
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
-        Vector3 p = ray.origin;
+        Vector3 rayOrigin = ray.origin;
 
         GameObject pooledObject = WrongAnswerObjectPooler.instance.GetPooledObject();
         // With no free marker in the pool, the miss still counts, but no marker, sound, combo
         // reset or hint reset follows.
         if (pooledObject == null) return;
 
-        pooledObject.transform.position = new Vector3(p.x, p.y, 20);
+        pooledObject.transform.position = new Vector3(rayOrigin.x, rayOrigin.y, 20);
         pooledObject.transform.rotation = transform.rotation;
         pooledObject.SetActive(true);
 
@@ -1210,10 +1210,10 @@ public class GameControllerLevelTen : MonoBehaviour
     public string RaycastFunct2D(Vector3 v)
     {
         //function that take v from recent touch position
-        Vector2 v2 = Camera.main.ScreenToWorldPoint(v);
+        Vector2 worldPoint = Camera.main.ScreenToWorldPoint(v);
         // A zero-length ray returns whatever collider sits under the point. Disabled colliders are
         // not hit, so objects that are already found or not yet listed cannot be clicked.
-        RaycastHit2D hit = Physics2D.Raycast(v2, Vector2.zero);
+        RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
 
         if (hit.collider != null)
         {

@@ -121,33 +121,33 @@ public class GameControllerLevelThree : MonoBehaviour {
 		// Any font other than the three known ones falls back to index 0.
 		if (PlayerPrefs.GetString ("choosenLanguage") == "_th" && !usingThaiFont) {
 			usingThaiFont = true;
-			Text[] text = Resources.FindObjectsOfTypeAll<Text> ();
-			for (int i = 0; i < text.Length; i++) {
-				if (text[i].font == normalFonts[0]) {
-					text [i].font = thaiFonts [0];
-				} else if (text [i].font == normalFonts [1]) {
-					text [i].font = thaiFonts [1];
-				} else if (text [i].font == normalFonts [2]) {
-					text [i].font = thaiFonts [2];
+			Text[] texts = Resources.FindObjectsOfTypeAll<Text> ();
+			for (int i = 0; i < texts.Length; i++) {
+				if (texts[i].font == normalFonts[0]) {
+					texts [i].font = thaiFonts [0];
+				} else if (texts [i].font == normalFonts [1]) {
+					texts [i].font = thaiFonts [1];
+				} else if (texts [i].font == normalFonts [2]) {
+					texts [i].font = thaiFonts [2];
 				}else{
-					text [i].font = thaiFonts [0];
+					texts [i].font = thaiFonts [0];
 				}
 				// Text is adjusted only when switching to Thai. The reverse branch changes fonts
 				// only.
-				text [i].text = ThaiFontAdjuster.Adjust (text [i].text);
+				texts [i].text = ThaiFontAdjuster.Adjust (texts [i].text);
 			}
 		} else if (PlayerPrefs.GetString ("choosenLanguage") != "_th" && usingThaiFont) {
 			usingThaiFont = false;
-			Text[] text = Resources.FindObjectsOfTypeAll<Text> ();
-			for (int i = 0; i < text.Length; i++) {
-				if (text[i].font == thaiFonts[0]) {
-					text [i].font = normalFonts [0];
-				} else if (text [i].font == thaiFonts [1]) {
-					text [i].font = normalFonts [1];
-				} else if (text [i].font == thaiFonts [2]) {
-					text [i].font = normalFonts [2];
+			Text[] texts = Resources.FindObjectsOfTypeAll<Text> ();
+			for (int i = 0; i < texts.Length; i++) {
+				if (texts[i].font == thaiFonts[0]) {
+					texts [i].font = normalFonts [0];
+				} else if (texts [i].font == thaiFonts [1]) {
+					texts [i].font = normalFonts [1];
+				} else if (texts [i].font == thaiFonts [2]) {
+					texts [i].font = normalFonts [2];
 				}else{
-					text [i].font = normalFonts [0];
+					texts [i].font = normalFonts [0];
 				}
 			}
 		}
@@ -266,17 +266,16 @@ public class GameControllerLevelThree : MonoBehaviour {
 		if (hints.hintOn) {
 			hints.hintDisableTime -= Time.deltaTime;
 			if (hints.hintDisableTime <= 0) {
-				// The local array declared below shadows the hints field, so the field has to be
-				// reached through this.hints until the end of this block. Because this branch runs
-				// only while hintOn is true, the toggle always sets it to false.
-				this.hints.hintOn = !this.hints.hintOn;
+				// Because this branch runs only while hintOn is true, the toggle always sets it to
+				// false.
+				hints.hintOn = !hints.hintOn;
 
-				GameObject[] hints = GameObject.FindGameObjectsWithTag ("Hint");
-				for (int i = 0; i < hints.Length; i++) {
-					hints [i].SetActive (false);
+				GameObject[] hintsArray = GameObject.FindGameObjectsWithTag ("Hint");
+				for (int i = 0; i < hintsArray.Length; i++) {
+					hintsArray [i].SetActive (false);
 				}
-				this.hints.hintInactivityTime = 10;
-				this.hints.hintDisableTime = 1.5f;
+				hints.hintInactivityTime = 10;
+				hints.hintDisableTime = 1.5f;
 				CheckCoinsForHint ();
 			}
 		}

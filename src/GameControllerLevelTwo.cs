@@ -154,28 +154,28 @@ public class GameControllerLevelTwo : MonoBehaviour
 
             // FindObjectsOfTypeAll also returns Text on inactive objects and prefab assets, so
             // hidden menus are converted too.
-            Text[] t = Resources.FindObjectsOfTypeAll<Text>();
+            Text[] texts = Resources.FindObjectsOfTypeAll<Text>();
 
-            for (int i = 0; i < t.Length; i++)
+            for (int i = 0; i < texts.Length; i++)
             {
-                if (t[i].font == normalFonts[0])
+                if (texts[i].font == normalFonts[0])
                 {
-                    t[i].font = thaiFonts[0];
+                    texts[i].font = thaiFonts[0];
                 }
-                else if (t[i].font == normalFonts[1])
+                else if (texts[i].font == normalFonts[1])
                 {
-                    t[i].font = thaiFonts[1];
+                    texts[i].font = thaiFonts[1];
                 }
-                else if (t[i].font == normalFonts[2])
+                else if (texts[i].font == normalFonts[2])
                 {
-                    t[i].font = thaiFonts[2];
+                    texts[i].font = thaiFonts[2];
                 }
                 else
                 {
-                    t[i].font = thaiFonts[0];
+                    texts[i].font = thaiFonts[0];
                 }
 
-                t[i].text = ThaiFontAdjuster.Adjust(t[i].text);
+                texts[i].text = ThaiFontAdjuster.Adjust(texts[i].text);
             }
         }
         // Switching back restores fonts only; text already passed through ThaiFontAdjuster.Adjust
@@ -184,25 +184,25 @@ public class GameControllerLevelTwo : MonoBehaviour
         {
             usingThaiFont = false;
 
-            Text[] t = Resources.FindObjectsOfTypeAll<Text>();
+            Text[] texts = Resources.FindObjectsOfTypeAll<Text>();
 
-            for (int i = 0; i < t.Length; i++)
+            for (int i = 0; i < texts.Length; i++)
             {
-                if (t[i].font == thaiFonts[0])
+                if (texts[i].font == thaiFonts[0])
                 {
-                    t[i].font = normalFonts[0];
+                    texts[i].font = normalFonts[0];
                 }
-                else if (t[i].font == thaiFonts[1])
+                else if (texts[i].font == thaiFonts[1])
                 {
-                    t[i].font = normalFonts[1];
+                    texts[i].font = normalFonts[1];
                 }
-                else if (t[i].font == thaiFonts[2])
+                else if (texts[i].font == thaiFonts[2])
                 {
-                    t[i].font = normalFonts[2];
+                    texts[i].font = normalFonts[2];
                 }
                 else
                 {
-                    t[i].font = normalFonts[0];
+                    texts[i].font = normalFonts[0];
                 }
             }
         }
@@ -896,18 +896,18 @@ public class GameControllerLevelTwo : MonoBehaviour
 
         // The miss is counted before the pool lookup, so it counts toward the penalty even when no
         // pooled marker is free. In that case the sound, combo reset and hint reset are skipped.
-        GameObject gameObject = WrongAnswerObjectPooler.instance.GetPooledObject();
+        GameObject wrongAnswerObject = WrongAnswerObjectPooler.instance.GetPooledObject();
 
-        if (gameObject == null)
+        if (wrongAnswerObject == null)
         {
             return;
         }
         else
         {
             // The marker goes at the tap's world x and y, with z fixed at 20.
-            gameObject.transform.position = new Vector3(rayPos.x, rayPos.y, 20);
-            gameObject.transform.rotation = transform.rotation;
-            gameObject.SetActive(true);
+            wrongAnswerObject.transform.position = new Vector3(rayPos.x, rayPos.y, 20);
+            wrongAnswerObject.transform.rotation = transform.rotation;
+            wrongAnswerObject.SetActive(true);
         }
 
         SoundManager.Instance.SoundWrongPlay();
@@ -1003,17 +1003,17 @@ public class GameControllerLevelTwo : MonoBehaviour
 
     private void HintTheObject()
     {
-        GameObject gameObject = GameObject.Find("HiddenObjects");
+        GameObject hiddenObjects = GameObject.Find("HiddenObjects");
 
-        if (gameObject != null)
+        if (hiddenObjects != null)
         {
-            int children = gameObject.transform.childCount;
+            int children = hiddenObjects.transform.childCount;
             for (int i = 0; i < children; i++)
             {
                 // An enabled collider marks an object currently on the list, so the hint points at
                 // the first listed object in child order. Every child of HiddenObjects must carry
                 // a Collider2D.
-                if (gameObject.transform.GetChild(i).GetComponent<Collider2D>().enabled)
+                if (hiddenObjects.transform.GetChild(i).GetComponent<Collider2D>().enabled)
                 {
                     
                     GameObject hintsGameObject = HintObjectPooler.instance.GetPooledObject();
@@ -1026,8 +1026,8 @@ public class GameControllerLevelTwo : MonoBehaviour
                     {
                         // hintOn is set only when a marker was taken from the pool.
                         hints.hintOn = true;
-                        hintsGameObject.transform.position = new Vector3(gameObject.transform.GetChild(i).transform.position.x, gameObject.transform.GetChild(i).transform.position.y, 20);
-                        hintsGameObject.transform.rotation = gameObject.transform.GetChild(i).transform.rotation;
+                        hintsGameObject.transform.position = new Vector3(hiddenObjects.transform.GetChild(i).transform.position.x, hiddenObjects.transform.GetChild(i).transform.position.y, 20);
+                        hintsGameObject.transform.rotation = hiddenObjects.transform.GetChild(i).transform.rotation;
                         hintsGameObject.SetActive(true);
 
                         if (hintsGameObject.activeInHierarchy)
@@ -1041,7 +1041,7 @@ public class GameControllerLevelTwo : MonoBehaviour
         }
         else
         {
-            Debug.LogWarning("hiddenObjects is null: " + gameObject);
+            Debug.LogWarning("hiddenObjects is null: " + hiddenObjects);
         }
     }
 

@@ -204,10 +204,10 @@ public class LevelEightGameX : MonoBehaviour{
 		// shown this round is added to the do-not-repeat list, so later rounds draw from items not
 		// yet seen.
 		if(GeneralSettings.world2CurrentLevel == 4){
-			List<string> c = new List<string>();
-			c.Add(keys[0]);
-			c.Add(keys[1]);
-			GeneralSettings.keysToRepeatLevelEight = c;
+			List<string> repeatKeys = new List<string>();
+			repeatKeys.Add(keys[0]);
+			repeatKeys.Add(keys[1]);
+			GeneralSettings.keysToRepeatLevelEight = repeatKeys;
 			
 			// tempKeys refers to the same list as keys, so removing the repeat keys here also
 			// shortens keys; nothing after this block reads keys.

@@ -245,11 +245,11 @@ public class LevelNineGameX : MonoBehaviour
         if (GeneralSettings.world2CurrentLevel == 6)
         {
             // save the first two that should repeat
-            List<string> temp = new List<string>();
+            List<string> repeatKeys = new List<string>();
             // The first two shown items become the next round's carried-over pair.
-            temp.Add(keys[0]);
-            temp.Add(keys[1]);
-            GeneralSettings.keysToRepeatLevelNine = temp;
+            repeatKeys.Add(keys[0]);
+            repeatKeys.Add(keys[1]);
+            GeneralSettings.keysToRepeatLevelNine = repeatKeys;
             //save the other two in keysToNoyRepeat for the next game
             // first remove keys that would repeat from all keys
             List<string> tempKeys = keys;

@@ -283,11 +283,11 @@ public class LevelSevenGameX : MonoBehaviour
         if (GeneralSettings.world2CurrentLevel == 2)
         {
             // The first two shown words become the carried-over words for the next game.
-            List<string> tempKeysToNotRepeat = new List<string>();
-            tempKeysToNotRepeat.Add(keys[0]); //<!>Level
-            tempKeysToNotRepeat.Add(keys[1]);
+            List<string> repeatKeys = new List<string>();
+            repeatKeys.Add(keys[0]); //<!>Level
+            repeatKeys.Add(keys[1]);
 
-            GeneralSettings.keysToRepeatLevelSeven = tempKeysToNotRepeat;
+            GeneralSettings.keysToRepeatLevelSeven = repeatKeys;
 
             // tempKeys refers to the same list as keys, so the removals below also change keys.
             var tempKeys = keys;

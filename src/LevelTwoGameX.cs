@@ -229,12 +229,12 @@ public class LevelTwoGameX : MonoBehaviour
 		if(GeneralSettings.currentLevel == 1)
 		{
 			//Adding to dictionary to next game
-			List<string> c = new List<string>();
+			List<string> repeatKeys = new List<string>();
 			// The first two shown keys are stored to reappear in the next round; the rest are
 			// added to the no-repeat list.
-			c.Add(keys[0]);
-			c.Add(keys[1]);
-			GeneralSettings.keysToRepeatLevelTwo = c;
+			repeatKeys.Add(keys[0]);
+			repeatKeys.Add(keys[1]);
+			GeneralSettings.keysToRepeatLevelTwo = repeatKeys;
 
 			// tempKeys is the same list object as keys, so removing the two repeat keys here also
 			// removes them from keys.
